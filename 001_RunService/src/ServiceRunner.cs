@@ -35,7 +35,7 @@ namespace RunService
       ServiceRunner runner = new ServiceRunner();
       try
       {
-        HostWCFService.HostService.CreateServiceChannel("http://localhost:8080/HostService");
+        HostWCFService.HostService.CreateServiceChannel("http://localhost:8080/HostService").Open();
         HostWCFService.HostService host = new HostWCFService.HostService();
         host.Start(0);
       }

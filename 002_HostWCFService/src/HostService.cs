@@ -10,15 +10,14 @@ namespace HostWCFService
         private OutProcHostLib.ISnifferHost host = null;
         public HostService()
         {
-            host = (OutProcHostLib.SnifferHOst)
+            host = (OutProcHostLib.ISnifferHost)
                 Activator.CreateInstance(Type.GetTypeFromCLSID(
                 new Guid("89CF6513-3412-431F-84AA-4612C59E4E3D")));
         }
         public void Start(long interval)
         {
-            // The cast keeps only the low 32 bits in an unchecked build, so an interval above
-            // int.MaxValue reaches the host altered.
-            host.Start((int)interval);
+            // An interval outside int's range throws OverflowException and never reaches the host.
+            host.Start(checked((int)interval));
         }
         public string[] GetReport()
         {
