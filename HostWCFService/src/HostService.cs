@@ -1,5 +1,4 @@
 using System;
-using c = System.Runtime.InteropServices.ComTypes;
 using System.ServiceModel;
 using r = System.Runtime.InteropServices;
 
