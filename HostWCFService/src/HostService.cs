@@ -26,13 +26,10 @@ namespace HostWCFService
         }
         public static ServiceHost CreateServiceChannel(string url)
         {
-            SecurityMode sm = SecurityMode.Message;
-            var sf = false;
             // Message-level security with reliable sessions turned off.
-            var wh = new WSHttpBinding(sm,sf);
+            var wh = new WSHttpBinding(SecurityMode.Message,false);
             var u = new Uri(url);
-            var type = typeof(HostService);
-            ServiceHost sh = new ServiceHost(type,u);
+            ServiceHost sh = new ServiceHost(typeof(HostService),u);
             // The endpoint listens at the base address itself.
             sh.AddServiceEndpoint(typeof(IHostService),wh,u);
             return sh;
